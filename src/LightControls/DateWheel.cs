@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using OtO.LightControls;
 using OtO.Classes;
-using Microsoft.WindowsMobile.PocketOutlook;
 
 namespace OtO.LightControls
 {

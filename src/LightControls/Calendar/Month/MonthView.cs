@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using OtO.Classes;
 using OtO.Events;
 
-using Microsoft.WindowsMobile.PocketOutlook;
-
 namespace OtO.LightControls.Calendar.Month
 {
     /// <summary>
