@@ -58,10 +58,9 @@ namespace OtO
 				if(!c.Visible) continue;
 				if(!c.Focus)
 				{
-					// Excluding repeatedly from the same region only ever shrinks it, so once
-					// excluded an area stays excluded.
-					UnfocusClipRegion.Exclude(FocusRectangle);
-					g.Clip = UnfocusClipRegion;
+					Region clip = UnfocusClipRegion.Clone();
+					clip.Exclude(FocusRectangle);
+					g.Clip = clip;
 					g.DrawImage(c.imgScreenShot, 0, 0);
 				}
 			}

@@ -56,5 +56,21 @@ namespace OtO.Tests
 			Assert.False(screen.OnMouseUp(M(200, 45)));
 			Assert.Null(clicked);
 		}
+
+		[Fact]
+		public void UnfocusedPanelPaintsAroundASmallOverlayAfterAFullScreenOne()
+		{
+			Bitmap red = new Bitmap(240, 320);
+			using (Graphics g = Graphics.FromImage(red)) g.Clear(Color.Red);
+			Container panel = frame(new Container(red), "base");
+			panel.Draw();
+			Container full = frame(new Container(new Bitmap(240, 320)), "full");
+			full.Focus = true;
+			draw();
+			screen.remove(full);
+			frame(new Container(new Bitmap(120, 60)), "menu").Focus = true;
+			draw();
+			Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(200, 200).ToArgb());
+		}
 	}
 }
