@@ -58,9 +58,8 @@ namespace OtO
 				if(!c.Visible) continue;
 				if(!c.Focus)
 				{
-					Region clip = UnfocusClipRegion.Clone();
-					clip.Exclude(FocusRectangle);
-					g.Clip = clip;
+					g.Clip = UnfocusClipRegion;
+					g.ExcludeClip(FocusRectangle);
 					g.DrawImage(c.imgScreenShot, 0, 0);
 				}
 			}
@@ -105,7 +104,7 @@ namespace OtO
 		{
 			if (Containers.Count > 1)
 			{
-				g.Clip = new Region(((Container)Containers[1]).Position);
+				g.SetClip(((Container)Containers[1]).Position);
 				int before = System.Environment.TickCount;
 				int after = before + AnimSpeed;
 				int now = System.Environment.TickCount;

@@ -58,6 +58,26 @@ namespace OtO.Tests
 		}
 
 		[Fact]
+		public void RowsPastTheBottomScrollAndRowsThatFitGoBackUnderTheTitle()
+		{
+			// Eight rows, 320 pixels under the title: the list scrolls from indexY 30 to 0.
+			list = new DynList(new Bitmap(240, 320), NewParent());
+			for (int i = 0; i < 8; i++)
+				list.add(items[i]);
+			list.OnMouseDown(M(100, 300));
+			list.OnMouseMove(M(100, 100));
+			list.OnMouseMove(M(100, 100));
+			list.OnMouseUp(M(100, 100));
+			tapped = null;
+			tap(list, 100, 55);
+			Assert.Same(items[1], tapped);
+			list.remove(items[7]);
+			tapped = null;
+			tap(list, 100, 55);
+			Assert.Same(items[0], tapped);
+		}
+
+		[Fact]
 		public void HeldPressTogglesTheItemUnderItWithoutTappingIt()
 		{
 			list.OnMouseDown(M(100, 95));

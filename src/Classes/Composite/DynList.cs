@@ -131,7 +131,7 @@ namespace OtO.Classes.Composite
 			{
 				// pos is relative to the first item, so an item spans i to i plus its Height;
 				// touches on the title bar are ignored.
-				if(pos >= i && pos <=i+dli.Height && MouseDwnY >= 30)
+				if(pos >= i && pos <i+dli.Height && MouseDwnY >= 30)
 				{
 					dli.Toggle();
 				}
@@ -162,15 +162,19 @@ namespace OtO.Classes.Composite
 			dli.parent = Parent;
 			GlobalHeight += dli.Height;
 			ListItems.Add(dli);
-			// Scrolling is only enabled once the items are taller than the control.
-			if(GlobalHeight > Height) scrollable = true;
+			// Scrolling is only enabled once the items are taller than the area below the title bar.
+			if(GlobalHeight > Height - 30) scrollable = true;
 		}
 		
 		public void remove(DynListItem li)
 		{
 			ListItems.Remove(li);
 			GlobalHeight -= li.Height;
-			if(GlobalHeight <= Height) scrollable = false;
+			if(GlobalHeight <= Height - 30)
+			{
+				scrollable = false;
+				indexY = 30;
+			}
 		}	
 
 		public override void Draw(Graphics g, Rectangle ClipRectangle)
@@ -179,7 +183,7 @@ namespace OtO.Classes.Composite
 			
 			int y;
 			y = indexY;
-			g.Clip = new Region(new Rectangle(0, 30, this.Width, this.Height-30));
+			g.SetClip(new Rectangle(0, 30, this.Width, this.Height-30));
 			
 			foreach(DynListItem dli in ListItems)
 			{
@@ -198,7 +202,7 @@ namespace OtO.Classes.Composite
 			
 			int y;
 			y = indexY;
-			grScreenShot.Clip = new Region(new Rectangle(0, 30, this.Width, this.Height-30));
+			grScreenShot.SetClip(new Rectangle(0, 30, this.Width, this.Height-30));
 			
 			foreach(DynListItem dli in ListItems)
 			{
@@ -267,7 +271,7 @@ namespace OtO.Classes.Composite
 				pos = e.Y - indexY;
 				foreach(DynListItem dli in ListItems)
 				{
-					if(pos >= i && pos <=i+dli.Height && e.Y >= 30)
+					if(pos >= i && pos <i+dli.Height && e.Y >= 30)
 					{
 						dli.OnMouseUp(e);
 					}

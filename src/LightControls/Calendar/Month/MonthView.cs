@@ -38,6 +38,8 @@ namespace OtO.LightControls.Calendar.Month
 
         private Rectangle FlipArea;
 
+        private Font DayFont = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular);
+
         /// <summary>
         /// Child labels and day cells are drawn on the same parent control, so assigning the parent
         /// also pushes it down to every child.
@@ -256,7 +258,7 @@ namespace OtO.LightControls.Calendar.Month
         private void InitializeMonthViewDays()
         {
             Color colr = Color.FromArgb(198, 198, 198);
-            Font font = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular);
+            Font font = DayFont;
 
             int i;
             // Leading blanks all have i below 7, so they sit in row 0 and use Y=40 directly.
