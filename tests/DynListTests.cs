@@ -30,31 +30,34 @@ namespace OtO.Tests
 			}
 		}
 
-		private DynListItem tapAt35()
+		private DynListItem tapAt(int y)
 		{
 			tapped = null;
-			tap(list, 100, 35);
+			tap(list, 100, y);
 			return tapped;
+		}
+
+		// A second move of zero leaves no flick behind.
+		private void slide(int y0, int y1)
+		{
+			list.OnMouseDown(M(100, y0));
+			list.OnMouseMove(M(100, y1));
+			list.OnMouseMove(M(100, y1));
+			list.OnMouseUp(M(100, y1));
 		}
 
 		[Fact]
 		public void DragScrollsWithinItsBoundsAndATouchStopsAFlick()
 		{
-			Assert.Same(items[0], tapAt35());
+			Assert.Same(items[0], tapAt(35));
 			// A flick to indexY -70; the touch that stops it taps nothing.
 			drag(list, 100, 300, 100, 200);
-			Assert.Null(tapAt35());
-			Assert.Same(items[2], tapAt35());
-			list.OnMouseDown(M(100, 300));
-			list.OnMouseMove(M(100, 50));
-			list.OnMouseMove(M(100, 50));
-			list.OnMouseUp(M(100, 50));
-			Assert.Same(items[2], tapAt35());
-			list.OnMouseDown(M(100, 50));
-			list.OnMouseMove(M(100, 300));
-			list.OnMouseMove(M(100, 300));
-			list.OnMouseUp(M(100, 300));
-			Assert.Same(items[0], tapAt35());
+			Assert.Null(tapAt(35));
+			Assert.Same(items[2], tapAt(35));
+			slide(300, 50);
+			Assert.Same(items[2], tapAt(35));
+			slide(50, 300);
+			Assert.Same(items[0], tapAt(35));
 		}
 
 		[Fact]
@@ -64,17 +67,10 @@ namespace OtO.Tests
 			list = new DynList(new Bitmap(240, 320), NewParent());
 			for (int i = 0; i < 8; i++)
 				list.add(items[i]);
-			list.OnMouseDown(M(100, 300));
-			list.OnMouseMove(M(100, 100));
-			list.OnMouseMove(M(100, 100));
-			list.OnMouseUp(M(100, 100));
-			tapped = null;
-			tap(list, 100, 55);
-			Assert.Same(items[1], tapped);
+			slide(300, 100);
+			Assert.Same(items[1], tapAt(55));
 			list.remove(items[7]);
-			tapped = null;
-			tap(list, 100, 55);
-			Assert.Same(items[0], tapped);
+			Assert.Same(items[0], tapAt(55));
 		}
 
 		[Fact]
