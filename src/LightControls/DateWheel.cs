@@ -120,7 +120,7 @@ namespace OtO.LightControls
                 lblAMPM[0].HStringAlignment = StringAlignment.Center;
                 lblAMPM[0].Text = "AM";
 
-                lblAMPM[1].Position = new Rectangle(X + 185, Y + 65, 41, 25);
+                lblAMPM[1].Position = new Rectangle(Regions[3].X, Y + 65, Regions[3].Width, 25);
                 lblAMPM[1].Font = MainForm.FontRegular;
                 lblAMPM[1].FontColor = Color.FromArgb(150, 150, 150);
                 lblAMPM[1].HStringAlignment = StringAlignment.Center;
@@ -211,7 +211,7 @@ namespace OtO.LightControls
             lblDates[1].HStringAlignment = StringAlignment.Center;
             lblDates[1].Text = getDayAbr(DT.DayOfWeek) + " " + getMonthAbr(DT.Month) + " " + DT.Day;
 
-            lblDates[2].Position = new Rectangle(X, Y + 65, 100, 25);
+            lblDates[2].Position = new Rectangle(Regions[0].X, Y + 65, Regions[0].Width, 25);
             lblDates[2].Font = MainForm.FontRegular;
             lblDates[2].FontColor = Color.FromArgb(150, 150, 150);
             lblDates[2].HStringAlignment = StringAlignment.Center;
