@@ -258,7 +258,6 @@ namespace OtO.LightControls.Calendar.Month
         private void InitializeMonthViewDays()
         {
             Color colr = Color.FromArgb(198, 198, 198);
-            Font font = DayFont;
 
             int i;
             // Leading blanks all have i below 7, so they sit in row 0 and use Y=40 directly.
@@ -288,7 +287,7 @@ namespace OtO.LightControls.Calendar.Month
                 MonthViewDays[i].X = i % 7 * MonthViewDays[i].Width;
                 MonthViewDays[i].Y = 40 + Row * MonthViewDays[i].Height;
                 MonthViewDays[i].Text = d.ToString();
-                MonthViewDays[i].Font = font;
+                MonthViewDays[i].Font = DayFont;
                 MonthViewDays[i].FontColor = colr;
                 MonthViewDays[i].HStringAlignment = StringAlignment.Center;
                 MonthViewDays[i].Name = d.ToString();
